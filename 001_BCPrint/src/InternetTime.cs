@@ -17,7 +17,7 @@ namespace BCPrint
                 try
                 {
                     // Get only headers for Response Content. This will be a small amount of data compared to full content.
-                    var response = client.GetAsync(@"https://google.com", HttpCompletionOption.ResponseHeadersRead).Result;
+                    var response = client.GetAsync(Common.CommonTools.GetRegistrySetting("TimeServer", @"https://google.com"), HttpCompletionOption.ResponseHeadersRead).Result;
                     // Date is also null when the server sends no Date header.
                     return response.Headers.Date;
                 }

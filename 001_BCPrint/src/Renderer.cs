@@ -80,7 +80,7 @@ namespace BCPrint
                     // vertical space.
                     if(!string.IsNullOrEmpty(text))
                     {
-                        gfx.DrawString(text, new XFont("Calibri", 12, XFontStyle.Bold), XBrushes.Black, x, y);
+                        gfx.DrawString(text, new XFont("Calibri", 12, XFontStyleEx.Bold), XBrushes.Black, x, y);
                         y += registrySetting.ls *1;
                     }
                 }
@@ -274,7 +274,7 @@ namespace BCPrint
 
                 // Both ends of the gradient are transparent, so only the rounded outline shows;
                 // the brush is there to satisfy the fill argument.
-                var color = XColor.FromKnownColor(KnownColor.Transparent);
+                var color = XColor.FromKnownColor(XKnownColor.Transparent);
                 var color2 = XColors.Transparent;
 
                 var gradientXBrush = new XLinearGradientBrush(motLine, color, color2,
@@ -333,7 +333,7 @@ namespace BCPrint
                 y = 50;
                 // Here the address is drawn as a single string, so its line breaks are not split
                 // into separate lines as they are in Render.
-                gfx.DrawString(registrySetting.companyAddress, new XFont("Calibri", 12, XFontStyle.Bold), XBrushes.Black, x, y);
+                gfx.DrawString(registrySetting.companyAddress, new XFont("Calibri", 12, XFontStyleEx.Bold), XBrushes.Black, x, y);
                 y = 130;
             }
 
@@ -615,7 +615,7 @@ namespace BCPrint
                 XRect motLine = new XRect(x, y, 500, 20);
                 XPen pen = new XPen(XColors.Black, 1.5);
 
-                var color = XColor.FromKnownColor(KnownColor.Transparent);
+                var color = XColor.FromKnownColor(XKnownColor.Transparent);
                 var color2 = XColors.Transparent;
 
                 var gradientXBrush = new XLinearGradientBrush(motLine, color, color2,
