@@ -70,6 +70,8 @@ namespace BCPrint
 		{
 			// btnSetTime has AutoSize on, so longer caption text widens it; moving Left keeps the
 			// right edge fixed and makes it grow leftwards.
+			// Resizes made before the constructor records the right edge leave the button in place.
+			if (this.btnSetTimeFixedRight == 0) return;
 			btnSetTime.Left = this.btnSetTimeFixedRight - this.btnSetTime.Width;
 		}
 		public CommonLib.unitFullInfo info

@@ -96,8 +96,11 @@ namespace DevExpress.XtraLayout
             RowStyles.Clear();
             ColumnCount = Root.OptionsTableLayoutGroup.ColumnDefinitions.Count;
             RowCount = Root.OptionsTableLayoutGroup.RowDefinitions.Count;
-            foreach (var column in Root.OptionsTableLayoutGroup.ColumnDefinitions)
-                ColumnStyles.Add(new ColumnStyle(column.SizeType, (float)column.Width));
+            // The last auto-sized column takes the width left, so the table fits the control.
+            var columns = Root.OptionsTableLayoutGroup.ColumnDefinitions;
+            var stretch = columns.FindLastIndex(column => column.SizeType == SizeType.AutoSize);
+            for (var i = 0; i < columns.Count; i++)
+                ColumnStyles.Add(i == stretch ? new ColumnStyle(SizeType.Percent, 100) : new ColumnStyle(columns[i].SizeType, (float)columns[i].Width));
             foreach (var row in Root.OptionsTableLayoutGroup.RowDefinitions)
                 RowStyles.Add(new RowStyle(row.SizeType, (float)row.Height));
             if (Root.Padding != null) Padding = Root.Padding.Value;
