@@ -556,7 +556,7 @@ namespace BCPrint
 					string lBCModel = lCom.Detect();
 					if (lBCModel == null)
 					{
-						MessageBox.Show(resources.GetString("couldNotOpenPortError.Message"));
+						MessageBox.Show(resources.GetString("couldNotDetectError.Message"));
 						return;
 					}
 

@@ -40,7 +40,7 @@ namespace Releases
                 else
                 {
                     WriteLog("Startig : " + wDir + "\\\\CLUtils.exe");
-                    StartUpdater(wDir + "\\CLUtils.exe");
+                    StartUpdater(Path.Combine(wDir, "CLUtils.exe"));
                 }
             }
             else

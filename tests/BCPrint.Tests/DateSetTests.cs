@@ -15,6 +15,7 @@ namespace BCPrint.Tests
     {
         private const string OldClock = "01-02-2020 10:00:00";
         private readonly WebServer m_timeServer = new WebServer();
+        private readonly string m_savedTimeServer = CommonTools.GetRegistrySetting("TimeServer");
 
         public DateSetTests()
         {
@@ -23,6 +24,7 @@ namespace BCPrint.Tests
 
         public void Dispose()
         {
+            CommonTools.SaveRegistrySetting("TimeServer", m_savedTimeServer);
             m_timeServer.Dispose();
         }
 
@@ -45,6 +47,18 @@ namespace BCPrint.Tests
                     var localTime = Ui.Get<TextEdit>(form, "txtLocalTime").Text;
                     AssertNow(localTime, CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " HH:mm:ss");
                 });
+            }
+        }
+
+        [Fact]
+        public void Opening_WhenTheUnitDoesNotAnswer_SaysSo()
+        {
+            using (var device = new Device())
+            using (var boxes = new MessageBoxes())
+            {
+                device.Pause();
+                Ui.ShowDialog(new frmDateSet(new unitFullInfo(), device.Port), () => { });
+                Assert.Equal(new[] { "Could not detect a BrakeCheck on this port." }, boxes.Shown);
             }
         }
 
@@ -108,6 +122,7 @@ namespace BCPrint.Tests
                     Assert.Equal(new[] { "Could not open port /dev/no-such-port." }, boxes.Shown);
                 }
             }
+            Interaction.DeleteSetting("BCPrint", "Settings", "Timezone");
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -26,6 +27,16 @@ namespace BCPrint.Tests
         }
 
         private delegate void ResultReadHandler(frmMain main, int count, string total);
+
+        [Fact]
+        public void PortBox_ListsTheSerialPorts()
+        {
+            using (var main = new frmMain())
+            {
+                Ui.ShowDialog(main, () => Assert.Equal(SerialPort.GetPortNames(),
+                    Ui.Get<ComboBoxEdit>(main, "cboPort").Properties.Items.Cast<string>()));
+            }
+        }
 
         [Fact]
         public void ReadTests_ShowsProgressAndListsEachTest()

@@ -50,6 +50,12 @@ namespace BCPrint.Tests
             Task.Run(() => m_process.StandardOutput.ReadToEnd());
         }
 
+        /// <summary>Stops the stand-in, so that nothing answers on its port.</summary>
+        public void Pause()
+        {
+            Process.Start("kill", "-STOP " + m_process.Id).WaitForExit();
+        }
+
         /// <summary>The stand-in's clock, read over the serial link.</summary>
         public string Clock()
         {
