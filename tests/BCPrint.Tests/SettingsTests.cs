@@ -16,19 +16,25 @@ namespace BCPrint.Tests
         }
 
         [Fact]
-        public void RegistrationRequired_WhenThereIsNoKey()
+        public void RegistrationRequired_WhenTheKeyIsMissingOrUnreadable()
         {
             using (var key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\BCPRINT"))
+            using (var boxes = new MessageBoxes())
             {
                 var saved = key.GetValue("Key");
-                key.DeleteValue("Key", false);
                 try
                 {
+                    key.DeleteValue("Key", false);
                     Assert.True(CommonTools.RegistrationRequired());
+
+                    key.SetValue("Key", "{not a key}");
+                    Assert.True(CommonTools.RegistrationRequired());
+                    Assert.Single(boxes.Shown);
                 }
                 finally
                 {
                     if (saved != null) key.SetValue("Key", saved);
+                    else key.DeleteValue("Key", false);
                 }
             }
         }

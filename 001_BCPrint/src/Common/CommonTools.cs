@@ -170,7 +170,7 @@ namespace BCPrint.Common
             {
                 MessageBox.Show(e.Message);
             }
-            return false;
+            return true;
         }
 
         #endregion
