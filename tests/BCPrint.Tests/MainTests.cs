@@ -10,16 +10,15 @@ namespace BCPrint.Tests
     /// <summary>Reading the stored tests through frmMain and frmProgress, against the BrakeCheck stand-in.</summary>
     public class MainTests
     {
-        private static List<string> ReadTests(Device device, ResultReadHandler onResult)
+        private static List<string> ReadTests(string port, ResultReadHandler onResult)
         {
             using (var main = new frmMain())
-            using (new MessageBoxes())
             {
                 var list = Ui.Get<ListBox>(main, "lstTests");
                 Ui.ShowDialog(main, () =>
                 {
                     main.ResultRead += (sender, total) => onResult(main, (int)sender, total);
-                    Ui.Get<ComboBoxEdit>(main, "cboPort").Text = device.Port;
+                    Ui.Get<ComboBoxEdit>(main, "cboPort").Text = port;
                     Ui.Get<SimpleButton>(main, "btnRead").PerformClick();
                 });
                 return list.Items.Cast<string>().ToList();
@@ -43,8 +42,9 @@ namespace BCPrint.Tests
         {
             var results = new List<string>();
             using (var device = new Device($"--tests \"{Repo.Data("stored_tests.txt")}\""))
+            using (new MessageBoxes())
             {
-                var listed = ReadTests(device, (main, count, total) =>
+                var listed = ReadTests(device.Port, (main, count, total) =>
                 {
                     Assert.Contains(main.OwnedForms, f => f is frmProgress && f.Visible);
                     results.Add(count + "/" + total);
@@ -59,14 +59,25 @@ namespace BCPrint.Tests
         public void ReadTests_CancelStopsTheReading()
         {
             using (var device = new Device($"--tests \"{Repo.Data("stored_tests.txt")}\""))
+            using (new MessageBoxes())
             {
-                var listed = ReadTests(device, (main, count, total) =>
+                var listed = ReadTests(device.Port, (main, count, total) =>
                 {
                     var progress = main.OwnedForms.OfType<frmProgress>().Single();
                     Ui.Get<SimpleButton>(progress, "btnCancel").PerformClick();
                 });
 
                 Assert.Equal(new[] { "AB12CDE - Road Brake" }, listed);
+            }
+        }
+
+        [Fact]
+        public void ReadTests_FromAPortThatCannotBeOpened_SaysSo()
+        {
+            using (var boxes = new MessageBoxes())
+            {
+                Assert.Empty(ReadTests("/dev/no-such-port", (main, count, total) => { }));
+                Assert.Equal(new[] { "Could not open port /dev/no-such-port." }, boxes.Shown);
             }
         }
     }
