@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using BCPrint.Common;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 

@@ -1,7 +1,5 @@
-// Stand-in for DevExpress.XtraLayout and DevExpress.XtraSplashScreen (DevExpress is not served
-// here): a LayoutControl that places each item's control in a TableLayoutPanel built from the
-// designer's column and row definitions, and a SplashScreenManager that shows a wait form.
-using System;
+// Stand-in for DevExpress.XtraLayout (DevExpress is not served here): a LayoutControl that places
+// each item's control in a TableLayoutPanel built from the designer's column and row definitions.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;

@@ -69,15 +69,18 @@ namespace BCPrint.Comms
             m_port.Write(command);
 
             var deadline = DateTime.Now.AddMilliseconds(timeoutMs);
-            string message;
-            while ((message = GetCurrentMessage) == null || !message.TrimStart('\r', '\n').Contains("\r\n"))
+            while (true)
             {
+                var message = GetCurrentMessage;
+                // Blank lines before the reply are passed over.
+                var reply = message?.TrimStart('\r', '\n');
+                var end = reply?.IndexOf("\r\n", StringComparison.Ordinal) ?? -1;
+                if (end >= 0)
+                    return reply.Substring(0, end);
                 if (DateTime.Now >= deadline)
                     return message;
                 Thread.Sleep(10);
             }
-            message = message.TrimStart('\r', '\n');
-            return message.Substring(0, message.IndexOf("\r\n", StringComparison.Ordinal));
         }
 
         private void ReadPort()
