@@ -18,7 +18,7 @@ namespace MitaZa
                 {
                     // Returns only when elevation failed; the checks below then run in the
                     // current, unelevated process.
-                    KillAndRestart();
+                    KillAndRestart(args);
                 }
 
                 if(args.Length == 1)
@@ -74,7 +74,7 @@ namespace MitaZa
             Console.ReadLine();
         }
 
-        static void KillAndRestart()
+        static void KillAndRestart(string[] args)
         {
             try
             {
@@ -89,7 +89,8 @@ namespace MitaZa
                     UseShellExecute  = true,
                     WorkingDirectory = exeFolder,
                     FileName         = exeLocation,
-                    Verb             = "runas"
+                    Verb             = "runas",
+                    Arguments        = string.Join(" ", Array.ConvertAll(args, a => "\"" + a.Replace("\"", "\\\"") + "\""))
                 };
 
                 try
