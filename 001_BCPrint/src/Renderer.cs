@@ -331,9 +331,15 @@ namespace BCPrint
             if (registrySetting.showaddress == "true")
             {
                 y = 50;
-                // Here the address is drawn as a single string, so its line breaks are not split
-                // into separate lines as they are in Render.
-                gfx.DrawString(registrySetting.companyAddress, new XFont("Calibri", 12, XFontStyleEx.Bold), XBrushes.Black, x, y);
+                string[] addressLines = registrySetting.companyAddress.Replace("\r\n", "~").Split(char.Parse("~"));
+                foreach(var text in addressLines)
+                {
+                    if(!string.IsNullOrEmpty(text))
+                    {
+                        gfx.DrawString(text, new XFont("Calibri", 12, XFontStyleEx.Bold), XBrushes.Black, x, y);
+                        y += registrySetting.ls *1;
+                    }
+                }
                 y = 130;
             }
 
@@ -444,10 +450,8 @@ namespace BCPrint
                     y += registrySetting.ls;
                 }
 
-                // In both two-column layouts the left column's due date is drawn whatever
-                // showCalDate says, while the incline column checks both the flag and whether a
-                // date is present.
-                gfx.DrawString(resources.GetString("due.Text") + GetString(_strTest1[13]), registrySetting.font, XBrushes.Black, 70, y);
+                if (registrySetting.showCalDate == "true")
+                    gfx.DrawString(resources.GetString("due.Text") + GetString(_strTest1[13]), registrySetting.font, XBrushes.Black, 70, y);
                 y += registrySetting.ls * 2;
 
                 gfx.DrawString(resources.GetString("testPerformed.Text") + GetString(_strTest2[2]), registrySetting.font, XBrushes.Black, 300, resultY);
@@ -548,7 +552,8 @@ namespace BCPrint
                     y += registrySetting.ls;
                 }
 
-                gfx.DrawString(resources.GetString("due.Text") + GetString(_strTest1[13]), registrySetting.font, XBrushes.Black, 70, y);
+                if (registrySetting.showCalDate == "true")
+                    gfx.DrawString(resources.GetString("due.Text") + GetString(_strTest1[13]), registrySetting.font, XBrushes.Black, 70, y);
                 y += registrySetting.ls * 2;
 
                 // This column uses fixed English labels rather than resource strings, so it is not
@@ -606,7 +611,8 @@ namespace BCPrint
                     resultY += registrySetting.ls;
                 }
 
-                gfx.DrawString("Due: " + GetString(_strTest2[13]), registrySetting.font, XBrushes.Black, 300, resultY);
+                if (registrySetting.showCalDate == "true")
+                    gfx.DrawString("Due: " + GetString(_strTest2[13]), registrySetting.font, XBrushes.Black, 300, resultY);
                 resultY += registrySetting.ls * 2;
             }
 

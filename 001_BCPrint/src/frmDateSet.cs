@@ -693,16 +693,16 @@ namespace BCPrint
 
 								// The device expects day-month-year with a 24-hour clock, e.g.
 								// "cW05-03-2024 14:07:09" followed by a newline.
-								lCom.TlpCommand(String.Format("cW{0:dd-MM-yyyy HH:mm:ss}{1}", lLocalTime, Environment.NewLine), 50);
+								lCom.TlpCommand(String.Format(System.Globalization.CultureInfo.InvariantCulture, "cW{0:dd-MM-yyyy HH:mm:ss}{1}", lLocalTime, Environment.NewLine), 50);
 								var retryCount = 0;
 
 								// Polls every 100 ms, up to 21 times, so about 2.1 s at most. It
-								// stops early once the current message has no CRLF.
+								// stops early once the current message ends its line with CRLF.
 								do
 								{
 									retryCount += 1;
 									System.Threading.Thread.Sleep((int)TimeSpan.FromMilliseconds(100).TotalMilliseconds);
-									if (lCom.GetCurrentMessage != null && !lCom.GetCurrentMessage.Contains("\r\n"))
+									if (lCom.GetCurrentMessage != null && lCom.GetCurrentMessage.Contains("\r\n"))
 									{
 										break;
 									}

@@ -18,6 +18,7 @@ import select
 import signal
 import struct
 import sys
+import time
 import tty
 
 CLOCK_FORMAT = "%d-%m-%Y %H:%M:%S"
@@ -94,6 +95,7 @@ def main():
     parser.add_argument("--clock", help="starting clock, dd-MM-yyyy HH:mm:ss (default: now)")
     parser.add_argument("--key", default=BRAKECHECK_KEY, help="TEA key, 32 hex digits")
     parser.add_argument("--model", default="BrakeCheck 4.12", help="what pv answers")
+    parser.add_argument("--slow-clock-write", type=int, default=0, help="ms between cW's reply and its CRLF")
     args = parser.parse_args()
 
     tests = []
@@ -144,7 +146,10 @@ def main():
                     continue
                 reply = unit.answer(command)
                 print("<- %s\n-> %s" % (command, reply), flush=True)
-                os.write(master, (reply + "\r\n").encode("ascii"))
+                os.write(master, reply.encode("ascii"))
+                if command.startswith("cW"):
+                    time.sleep(args.slow_clock_write / 1000)
+                os.write(master, b"\r\n")
     finally:
         if os.path.islink(args.link):
             os.remove(args.link)

@@ -88,6 +88,11 @@ namespace System.Management
             lock (m_lock) m_running = false;
         }
 
+        public void Dispose()
+        {
+            Stop();
+        }
+
         /// <summary>Compares the serial ports once a second and raises EventArrived on each change.</summary>
         private void Watch()
         {

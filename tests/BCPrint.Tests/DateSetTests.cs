@@ -62,10 +62,12 @@ namespace BCPrint.Tests
             }
         }
 
-        [Fact]
-        public void SetDateAndTime_AuthorisesAndWritesTheInternetTime()
+        [Theory]
+        [InlineData("")]
+        [InlineData("--slow-clock-write 300")]
+        public void SetDateAndTime_AuthorisesAndWritesTheInternetTime(string slowUnit)
         {
-            using (var device = new Device($"--clock \"{OldClock}\""))
+            using (var device = new Device($"--clock \"{OldClock}\" {slowUnit}"))
             using (var boxes = new MessageBoxes())
             {
                 var form = new frmDateSet(new unitFullInfo(), device.Port);

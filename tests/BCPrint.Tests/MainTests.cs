@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using BCPrint.Common;
 using DevExpress.XtraEditors;
 using Xunit;
 
@@ -34,6 +38,42 @@ namespace BCPrint.Tests
             {
                 Ui.ShowDialog(main, () => Assert.Equal(SerialPort.GetPortNames(),
                     Ui.Get<ComboBoxEdit>(main, "cboPort").Properties.Items.Cast<string>()));
+            }
+        }
+
+        private sealed class LineSignal : StringWriter
+        {
+            public readonly ManualResetEventSlim Written = new ManualResetEventSlim();
+            public override void WriteLine(string value) => Written.Set();
+        }
+
+        [Fact]
+        public void PortWatcher_DisposedWhileReporting_ReportsNoMore()
+        {
+            var port = "/dev/ttyUSB" + new Random().Next(100, 1000);
+            var reports = 0;
+            var console = Console.Out;
+            var signal = new LineSignal();
+            var watcher = new ComPortWatcher();
+            watcher.ActionChangedEvent += s => Interlocked.Increment(ref reports);
+            Console.SetOut(signal);
+            try
+            {
+                Thread.Sleep(500);
+                File.WriteAllText(port, "");
+                // The watcher writes a line as the change arrives, then waits a second to report it.
+                Assert.True(signal.Written.Wait(5000));
+                watcher.Dispose();
+                Assert.True(SpinWait.SpinUntil(() => reports == 1, 5000));
+                Thread.Sleep(500);
+                File.Delete(port);
+                Thread.Sleep(3000);
+                Assert.Equal(1, reports);
+            }
+            finally
+            {
+                Console.SetOut(console);
+                File.Delete(port);
             }
         }
 

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Text.RegularExpressions;
+using BCPrint.Common;
 using Xunit;
 
 namespace BCPrint.Tests
@@ -56,6 +57,24 @@ namespace BCPrint.Tests
             Assert.Contains("Test Performed: 14-12-2026 11:30", text);
             Assert.Contains("Stopping Distance: 14.0 m", text);
             Assert.Equal(2, Regex.Matches(text, "Road Brake Test").Count);
+        }
+
+        [Fact]
+        public void TwoTests_ShowEachLineOfTheAddress()
+        {
+            var saved = (CommonTools.GetRegistrySetting("showaddress", "false"), CommonTools.GetRegistrySetting("companyAddress"));
+            CommonTools.SaveRegistrySetting("showaddress", "true");
+            CommonTools.SaveRegistrySetting("companyAddress", "1 High Street\r\nLeeds");
+            try
+            {
+                var text = Report(StoredTest(0), StoredTest(1));
+                Assert.Contains("1 High Street\nLeeds\n", text);
+            }
+            finally
+            {
+                CommonTools.SaveRegistrySetting("showaddress", saved.Item1);
+                CommonTools.SaveRegistrySetting("companyAddress", saved.Item2);
+            }
         }
     }
 }

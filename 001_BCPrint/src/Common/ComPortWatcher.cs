@@ -39,6 +39,7 @@ namespace BCPrint.Common
                 // A new delegate over the same method removes the handler added in StartWatching.
                 m_watcher.EventArrived -= new EventArrivedEventHandler(HandleEvent);
                 m_watcher.Stop();
+                m_watcher.Dispose();
             }
             m_watcher = null;
         }
@@ -69,8 +70,9 @@ namespace BCPrint.Common
             System.Threading.Thread.Sleep(1000);
             ActionChangedEvent?.Invoke("Win32_DeviceChangeEvent event occurred.");
             // Restarts the same watcher with Stop then Start, without adding HandleEvent again, so
-            // each event still arrives once.
-            StartWatching();
+            // each event still arrives once; a watcher stopped by Exit or Dispose stays stopped.
+            if (m_watcher != null)
+                StartWatching();
         }
         public void Dispose()
         {
@@ -85,6 +87,7 @@ namespace BCPrint.Common
                 {
                     m_watcher.EventArrived -= new EventArrivedEventHandler(HandleEvent);
                     m_watcher.Stop();
+                    m_watcher.Dispose();
                 }
                 m_watcher = null;
             }

@@ -219,19 +219,21 @@ namespace BCPrint.Common
                 {
                     var USBs_ = searcher.Get();
 
-                    portNames.Clear();
+                    var usbPorts = new System.Collections.Generic.List<string>();
 
                     foreach (var queryObj in USBs_)
                     {
                         var caption = queryObj["Caption"].ToString();
                         if (caption.ToLower().Contains("usb"))
                         {
-                            var name = caption.Substring(caption.IndexOf("(", StringComparison.Ordinal) + 1,
-                                caption.Length - caption.IndexOf("(", StringComparison.Ordinal) - 2);
+                            var name = caption.Substring(caption.LastIndexOf("(", StringComparison.Ordinal) + 1,
+                                caption.Length - caption.LastIndexOf("(", StringComparison.Ordinal) - 2);
 
-                            portNames.Add(name);
+                            usbPorts.Add(name);
                         }
                     }
+
+                    portNames = usbPorts;
                 }
             }
             catch (Exception)
