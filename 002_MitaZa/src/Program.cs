@@ -90,7 +90,7 @@ namespace MitaZa
                     WorkingDirectory = exeFolder,
                     FileName         = exeLocation,
                     Verb             = "runas",
-                    Arguments        = string.Join(" ", Array.ConvertAll(args, a => "\"" + a.Replace("\"", "\\\"") + "\""))
+                    Arguments        = string.Join(" ", Array.ConvertAll(args, Releases.Release.QuoteArgument))
                 };
 
                 try

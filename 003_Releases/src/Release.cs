@@ -118,7 +118,7 @@ namespace Releases
             return status;
         }
 
-        private static string QuoteArgument(string value)
+        public static string QuoteArgument(string value)
         {
             return "\"" + (value ?? "").Replace("\"", "\\\"") + "\"";
         }
