@@ -60,7 +60,7 @@ namespace BCPrint
 			try
 			{
 				// A non-int sender throws into the empty catch and the update is skipped.
-				int tempUtuaka = (int) sender;
+				Counter = (int) sender;
 				if (e == null)
 				{
 					e = "0";
@@ -68,7 +68,6 @@ namespace BCPrint
 				int count = 0;
 				// A missing or unparseable total leaves count at 0, the unknown-total case.
 				int.TryParse(e, out count);
-				Counter = tempUtuaka;
 				// Maximum starts at 0, so a first call with Counter 1 takes the else branch and
 				// sets 99.
 				if (count > 0 && count < 98 && Counter <= progressBar1.Properties.Maximum)
