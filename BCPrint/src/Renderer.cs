@@ -73,7 +73,7 @@ namespace BCPrint
                 y = 50;
                 // Windows line breaks become "~" so the address can be split into lines; a "~"
                 // inside the address text also starts a new line, and a lone "\n" does not.
-                string[] addressLines = registrySetting.companyAddress.Replace("\r\n", "~").Split(char.Parse("~"));
+                string[] addressLines = registrySetting.companyAddress.Replace("\r\n", "~").Split('~');
                 foreach(var text in addressLines)
                 {
                     // Blank lines, such as from a doubled line break, are skipped so they use no
@@ -331,7 +331,7 @@ namespace BCPrint
             if (registrySetting.showaddress == "true")
             {
                 y = 50;
-                string[] addressLines = registrySetting.companyAddress.Replace("\r\n", "~").Split(char.Parse("~"));
+                string[] addressLines = registrySetting.companyAddress.Replace("\r\n", "~").Split('~');
                 foreach(var text in addressLines)
                 {
                     if(!string.IsNullOrEmpty(text))

@@ -689,7 +689,7 @@ namespace BCPrint
 
 							if (lUTC != null)
 							{
-								DateTime lLocalTime = (DateTime)lUTC?.DateTime;
+								DateTime lLocalTime = lUTC.Value.DateTime;
 
 								// The device expects day-month-year with a 24-hour clock, e.g.
 								// "cW05-03-2024 14:07:09" followed by a newline.
@@ -701,7 +701,7 @@ namespace BCPrint
 								do
 								{
 									retryCount += 1;
-									System.Threading.Thread.Sleep((int)TimeSpan.FromMilliseconds(100).TotalMilliseconds);
+									System.Threading.Thread.Sleep(100);
 									if (lCom.GetCurrentMessage != null && lCom.GetCurrentMessage.Contains("\r\n"))
 									{
 										break;

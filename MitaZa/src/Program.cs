@@ -52,7 +52,7 @@ namespace MitaZa
         {
             Console.WriteLine("Checking for updated files.. Please wait.");
             // Launch mode has no versions or caller, so all three constructor values are null.
-            Releases.Release release = new Releases.Release((string)null, (string)null, (string)null);
+            Releases.Release release = new Releases.Release(null, null, null);
             release.MainApp();
         }
 

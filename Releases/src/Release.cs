@@ -325,8 +325,8 @@ namespace Releases
 
         private CheckVersion GetAssemblyFileVersion()
         {
-            var ver = Application.ProductVersion.ToString();
-            var cols = ver.Split(char.Parse("."));
+            var ver = Application.ProductVersion;
+            var cols = ver.Split('.');
             return new CheckVersion(int.Parse(cols[0]), int.Parse(cols[1]), int.Parse(cols[2]), int.Parse(cols[3]));
         }
     }
