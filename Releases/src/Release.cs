@@ -248,7 +248,7 @@ namespace Releases
                 using (var client = new WebClient())
                 {
                     var url = m_releaseName;
-                    client.DownloadFile(url, workingDir + "\\BCPrint_Setup.msi");
+                    client.DownloadFile(url, workingDir + "\\" + FileName);
                 }
 
             }
@@ -265,15 +265,15 @@ namespace Releases
         private bool IsNewVersion(CheckVersion ver)
         {
             var newVer = false;
-            var ass = GetAssemblyFileVersion();
-            WriteLog(String.Format("app file version : {0}.{1}.{2}.{3}", ass.Major, ass.Minor, ass.Build, ass.Rev));
-            if (ass.Major != ver.Major)
-                newVer = ass.Major < ver.Major;
-            else if (ass.Minor != ver.Minor)
-                newVer = ass.Minor < ver.Minor;
-            else if (ass.Build != ver.Build)
-                newVer = ass.Build < ver.Build;
-            else if (ass.Rev < ver.Rev)
+            var appVersion = GetAssemblyFileVersion();
+            WriteLog(String.Format("app file version : {0}.{1}.{2}.{3}", appVersion.Major, appVersion.Minor, appVersion.Build, appVersion.Rev));
+            if (appVersion.Major != ver.Major)
+                newVer = appVersion.Major < ver.Major;
+            else if (appVersion.Minor != ver.Minor)
+                newVer = appVersion.Minor < ver.Minor;
+            else if (appVersion.Build != ver.Build)
+                newVer = appVersion.Build < ver.Build;
+            else if (appVersion.Rev < ver.Rev)
                 newVer = true;
 
             WriteLog(String.Format("New Version : {0}", newVer));
@@ -292,8 +292,6 @@ namespace Releases
                 }
 
                 var rootElement = xmlDoc.DocumentElement;
-                var xpNavigatorCustomer = rootElement.SelectNodes("/Version");
-
                 int major = 0, minor = 0, build = 0, rev = 0;
 
                 foreach (XmlNode node in rootElement.ChildNodes)
