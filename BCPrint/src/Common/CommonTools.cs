@@ -189,10 +189,10 @@ namespace BCPrint.Common
             // Create a list to hold the available ports
             var portNames = new System.Collections.Generic.List<string>();
 
-            // ① Collect serial ports using System.IO.Ports.SerialPort
+            // Collect serial ports using System.IO.Ports.SerialPort
             portNames.AddRange(System.IO.Ports.SerialPort.GetPortNames());
 
-            // ② Remove Bluetooth virtual serial ports
+            // Remove Bluetooth virtual serial ports
             try
             {
                 using (var search = new ManagementObjectSearcher(
@@ -212,16 +212,14 @@ namespace BCPrint.Common
             {
             }
 
-            // ③ Collect USB virtual serial ports
+            // Collect USB virtual serial ports
             try
             {
                 using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE Caption like '%(COM%'"))
                 {
-                    var USBs_ = searcher.Get();
-
                     var usbPorts = new System.Collections.Generic.List<string>();
 
-                    foreach (var queryObj in USBs_)
+                    foreach (var queryObj in searcher.Get())
                     {
                         var caption = queryObj["Caption"].ToString();
                         if (caption.ToLower().Contains("usb"))
