@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using UpgradeHelpers.Helpers;
-using UpgradeHelpers.Helpers.NotUpgradedHelpers;
 
 namespace BCPrint
 {

@@ -32,11 +32,3 @@ namespace UpgradeHelpers.Helpers
         }
     }
 }
-
-namespace UpgradeHelpers.Helpers.NotUpgradedHelpers
-{
-    /// <summary>Holds the namespace that frmDateSet imports; none of its members are called.</summary>
-    public static class NotUpgradedHelper
-    {
-    }
-}
