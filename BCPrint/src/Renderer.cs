@@ -45,7 +45,7 @@ namespace BCPrint
         /// Returns the x coordinate that centres the given text for this font; the result depends
         /// only on the text width, not on the page size.
         /// </summary>
-        private double GetStartSize(XGraphics gfx, string data, XFont font)
+        private double GetCentredX(XGraphics gfx, string data, XFont font)
         {
             XSize size = gfx.MeasureString(data, font);
             // Centres text on a 600-point-wide line by starting it half its measured width left of
@@ -88,12 +88,12 @@ namespace BCPrint
             }
 
             gfx.DrawString(registrySetting.companyName, registrySetting.fontH1, XBrushes.Black,
-                GetStartSize(gfx, registrySetting.companyName, registrySetting.fontH1), y);
+                GetCentredX(gfx, registrySetting.companyName, registrySetting.fontH1), y);
             y += registrySetting.ls * 1.5;
 
 
             gfx.DrawString(resources.GetString("vehicleBreakTest.Text"), registrySetting.fontH2, XBrushes.Black,
-                GetStartSize(gfx, resources.GetString("vehicleBreakTest.Text"), registrySetting.fontH2), y);
+                GetCentredX(gfx, resources.GetString("vehicleBreakTest.Text"), registrySetting.fontH2), y);
             y += registrySetting.ls * 1.5;
 
 
@@ -102,19 +102,19 @@ namespace BCPrint
             // for centring. A null at index 0, 14 or 20 throws in ToString, unlike fields read
             // through GetString.
             gfx.DrawString(resources.GetString("vehicleRegistration.Text").Replace("{_strTest1[0]}", _strTest1[0].ToString()), registrySetting.font, XBrushes.Black,
-            GetStartSize(gfx, resources.GetString("vehicleRegistration.Text").Replace("{_strTest1[0]}", _strTest1[0].ToString()), registrySetting.font), y);
+            GetCentredX(gfx, resources.GetString("vehicleRegistration.Text").Replace("{_strTest1[0]}", _strTest1[0].ToString()), registrySetting.font), y);
             y += registrySetting.ls * 1.5;
 
             // Mileage is optional; when empty, its line and its spacing are both left out.
             if (!string.IsNullOrEmpty(GetString(_strTest1[20])))
             {
                 gfx.DrawString(resources.GetString("vehicleMileage.Text").Replace("{_strTest1[20]}", _strTest1[20].ToString()), registrySetting.font, XBrushes.Black,
-                GetStartSize(gfx, resources.GetString("vehicleMileage.Text").Replace("{_strTest1[20]}", _strTest1[20].ToString()), registrySetting.font), y);
+                GetCentredX(gfx, resources.GetString("vehicleMileage.Text").Replace("{_strTest1[20]}", _strTest1[20].ToString()), registrySetting.font), y);
                 y += registrySetting.ls * 1.5;
             }
 
             gfx.DrawString(resources.GetString("trailerID.Text").Replace("{_strTest1[14]}", _strTest1[14].ToString()), registrySetting.font, XBrushes.Black,
-               GetStartSize(gfx, resources.GetString("trailerID.Text").Replace("{_strTest1[14]}", _strTest1[14].ToString()), registrySetting.font), y);
+               GetCentredX(gfx, resources.GetString("trailerID.Text").Replace("{_strTest1[14]}", _strTest1[14].ToString()), registrySetting.font), y);
             y += registrySetting.ls * 2;
 
 
@@ -344,26 +344,26 @@ namespace BCPrint
             }
 
             gfx.DrawString(registrySetting.companyName, registrySetting.fontH1, XBrushes.Black,
-                GetStartSize(gfx, registrySetting.companyName, registrySetting.fontH1), y);
+                GetCentredX(gfx, registrySetting.companyName, registrySetting.fontH1), y);
             y += registrySetting.ls * 1.5;
 
             gfx.DrawString(resources.GetString("vehicleBreakTest.Text"), registrySetting.fontH2, XBrushes.Black,
-                GetStartSize(gfx, resources.GetString("vehicleBreakTest.Text"), registrySetting.fontH2), y);
+                GetCentredX(gfx, resources.GetString("vehicleBreakTest.Text"), registrySetting.fontH2), y);
             y += registrySetting.ls * 1.5;
 
             gfx.DrawString(resources.GetString("vehicleRegistration.Text").Replace("{_strTest1[0]}", _strTest1[0].ToString()), registrySetting.font,
-                XBrushes.Black, GetStartSize(gfx, resources.GetString("vehicleRegistration.Text").Replace("{_strTest1[0]}", _strTest1[0].ToString()), registrySetting.font), y);
+                XBrushes.Black, GetCentredX(gfx, resources.GetString("vehicleRegistration.Text").Replace("{_strTest1[0]}", _strTest1[0].ToString()), registrySetting.font), y);
             y += registrySetting.ls * 1.5;
 
             if (!string.IsNullOrEmpty(GetString(_strTest1[20])))
             {
                 gfx.DrawString(resources.GetString("vehicleMileage.Text").Replace("{_strTest1[20]}", _strTest1[20].ToString()), registrySetting.font,
-                XBrushes.Black, GetStartSize(gfx, resources.GetString("vehicleMileage.Text").Replace("{_strTest1[20]}", _strTest1[20].ToString()), registrySetting.font), y);
+                XBrushes.Black, GetCentredX(gfx, resources.GetString("vehicleMileage.Text").Replace("{_strTest1[20]}", _strTest1[20].ToString()), registrySetting.font), y);
                 y += registrySetting.ls * 1.5;
             }
 
             gfx.DrawString(resources.GetString("trailerID.Text").Replace("{_strTest1[14]}", _strTest1[14].ToString()), registrySetting.font, XBrushes.Black,
-               GetStartSize(gfx, resources.GetString("trailerID.Text").Replace("{_strTest1[14]}", _strTest1[14].ToString()), registrySetting.font), y);
+               GetCentredX(gfx, resources.GetString("trailerID.Text").Replace("{_strTest1[14]}", _strTest1[14].ToString()), registrySetting.font), y);
             y += registrySetting.ls * 2;
 
             if (!string.IsNullOrEmpty(GetString(_strTest1[1])))
