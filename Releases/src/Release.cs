@@ -11,7 +11,7 @@ namespace Releases
     public class Release
     {
         private readonly string m_versionCheck;
-        private readonly string m_releaseName;
+        private readonly string m_releaseSource;
         private const string FileName = "BCPrint_Setup.msi";
         private readonly string m_caller;
         private readonly string m_appName;
@@ -25,7 +25,7 @@ namespace Releases
         public Release(string versionCheck, string releaseSource,string caller)
         {
             m_versionCheck = versionCheck;
-            m_releaseName = releaseSource;
+            m_releaseSource = releaseSource;
             m_caller = caller;
         }
 
@@ -137,7 +137,7 @@ namespace Releases
                         WorkingDirectory = workingDir,
                         FileName = fileName,
                         Verb = "runas",
-                        Arguments = QuoteArgument(m_versionCheck) + " " + QuoteArgument(m_releaseName) + " " + QuoteArgument(m_caller)
+                        Arguments = QuoteArgument(m_versionCheck) + " " + QuoteArgument(m_releaseSource) + " " + QuoteArgument(m_caller)
                     };
 
                     try
@@ -247,8 +247,7 @@ namespace Releases
 
                 using (var client = new WebClient())
                 {
-                    var url = m_releaseName;
-                    client.DownloadFile(url, workingDir + "\\" + FileName);
+                    client.DownloadFile(m_releaseSource, workingDir + "\\" + FileName);
                 }
 
             }
