@@ -618,13 +618,13 @@ namespace BCPrint
 				return;
 			}
 
-			DateTimeOffset? lUTC = null;
+			DateTimeOffset? lInternetTime = null;
 
 			try
 			{
 				// This first fetch only checks that internet time is reachable before touching the
 				// device; the time that gets written is fetched again after authorisation.
-				lUTC = InternetTime.GetCurrentTime()?.ToLocalTime();
+				lInternetTime = InternetTime.GetCurrentTime()?.ToLocalTime();
 			}
 			catch (Exception)
 			{
@@ -632,7 +632,7 @@ namespace BCPrint
 				return;
 			}
 
-			if (lUTC == null)
+			if (lInternetTime == null)
 			{
 				MessageBox.Show(resources.GetString("connectionRequired.MessageBox"), resources.GetString("connectionFailed.Message"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
@@ -684,11 +684,11 @@ namespace BCPrint
 						{
 							// Fetched again right before writing so the slow port, detect and
 							// authorise steps do not age the time sent.
-							lUTC = InternetTime.GetCurrentTime()?.ToLocalTime();
+							lInternetTime = InternetTime.GetCurrentTime()?.ToLocalTime();
 
-							if (lUTC != null)
+							if (lInternetTime != null)
 							{
-								DateTime lLocalTime = lUTC.Value.DateTime;
+								DateTime lLocalTime = lInternetTime.Value.DateTime;
 
 								// The device expects day-month-year with a 24-hour clock, e.g.
 								// "cW05-03-2024 14:07:09" followed by a newline.

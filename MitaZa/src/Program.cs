@@ -57,12 +57,12 @@ namespace MitaZa
         }
 
         // updates an app
-        static void UpdateApp(string verC, string verRS, string caller)
+        static void UpdateApp(string versionCheck, string releaseSource, string caller)
         {
             try
             {
                 Console.WriteLine("Downloading update.. please wait.");
-                Releases.Release release = new Releases.Release(verC, verRS, caller);
+                Releases.Release release = new Releases.Release(versionCheck, releaseSource, caller);
                 release.Update();
             }
             catch(Exception ex)
